@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class WorldPreview : MonoBehaviour {
+    public void MoveLeft()
+    {
+    }
+
+    public void MoveRight()
+    {
+    }
+}
