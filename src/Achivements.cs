@@ -4,9 +4,17 @@ using UnityEngine.UI;
 public class Achivements : MonoBehaviour {
     public GameObject achivementPrefab;
 
-    // Use this for initialization
+    // One item per achievement under the window. The type is set on the prefab, so that the copy's
+    // Awake reads its own saved state.
     void Start () {
-	
+        Transform window = transform.FindChild("Canvas").FindChild("Window");
+        foreach (AchivementType type in System.Enum.GetValues(typeof(AchivementType)))
+        {
+            achivementPrefab.GetComponent<Achivement>().achivementType = type;
+            GameObject item = Instantiate(achivementPrefab);
+            item.name = type.ToString();
+            item.transform.SetParent(window, false);
+        }
 	}
 
     void Awake()

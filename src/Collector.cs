@@ -131,6 +131,7 @@ public class Collector : MonoBehaviour {
 				firstCell.areaLocation = firstAreaPoint;
 				firstCell.newPosition = new Vector3 (areaPosition.x, areaPosition.y, 0);
 				World.area [(int)firstAreaPoint.x, (int)firstAreaPoint.y] = cell;
+				World.shots++;
 
 				GenerateCell ();
 

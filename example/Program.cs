@@ -1,0 +1,19 @@
+using System;
+
+/// <summary>
+/// The start: builds LogoScene and reads the player's commands from standard input, one a line.
+/// </summary>
+public static class Program
+{
+    public static void Main()
+    {
+        Console.WriteLine(Game.Usage);
+        Game.Start();
+        Console.Write(Game.Report());
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            Console.Write(Game.Run(line));
+        }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Play Games services types that src/Com/... names: empty, since nothing calls them.
+namespace Com.Google.Android.Gms.Common.Api
+{
+    public class Status { }
+
+    public class PendingResult<R> { }
+
+    public class GoogleApiClient { }
+}
+
+namespace Com.Google.Android.Gms.Games.Stats
+{
+    public class Stats_LoadPlayerStatsResultObject { }
+}
