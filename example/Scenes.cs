@@ -158,7 +158,9 @@ public static class Scenes
 
     static void Windows(ButtonEvents events)
     {
-        events.levelStartPrefab = Window<LevelStart>("LevelStart", "btnPlay:Play", "btnClose:Close").gameObject;
+        LevelStart levelStart = Window<LevelStart>("LevelStart", "btnPlay:Play", "btnClose:Close");
+        for (int i = 1; i <= 3; i++) Child(levelStart.transform, "Canvas/Window/star" + i + "Empty/star" + i + "Full");
+        events.levelStartPrefab = levelStart.gameObject;
         events.messageBoxPrefab = Window<MessageBox>("MessageBox", "btnCancel:Close").gameObject;
         events.settingsPrefab = Window<Settings>("Settings", "btnOk:Close").gameObject;
         events.aboutPrefab = Window<About>("About", "btnClose:Close").gameObject;

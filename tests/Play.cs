@@ -40,7 +40,7 @@ static class Play
 
     /// <summary>
     /// Empties the level's board and sets out rows[y][x]: '.' nothing, a digit a tile of that
-    /// colour, 'S' a stone, 'B' a boss place.
+    /// colour, 'S' a stone, 'B' a boss place. The level checks them from the next frame on.
     /// </summary>
     public static Cell[,] Board(params string[] rows)
     {
@@ -63,7 +63,6 @@ static class Play
                 World.area[x, y] = tile;
                 cells[x, y] = cell;
             }
-        Game.Settle();
         return cells;
     }
 
@@ -75,7 +74,7 @@ static class Play
     {
         Collector launcher = World.colectors[new Vector2(x, y)];
         Cell front = Engine.All().Select(go => go.GetComponent<Cell>()).Where(c => c != null && c.collector == launcher)
-            .OrderBy(c => Vector3.Distance(c.transform.position, launcher.transform.position)).First();
+            .OrderBy(c => c.transform.position.z).First();
         front.SetColor(color);
         front.isUltimate = false;
         front.bonusType = BonusType.None;
