@@ -113,6 +113,20 @@ public class WorldTests
     }
 
     [Fact]
+    public void WinningAWorldsLastLevelOpensTheNextWorld()
+    {
+        Play.Open("LevelScene", Constants.TOTAL_LEVELS - 1);
+        Play.Board("....", "....", ".00.");
+        Play.Fire(-1, 2, 0);
+        Assert.True(PlayerPrefs.HasKey(Achivement.GetKey(AchivementType.OPEN_WORLD_2)));
+
+        MapLevels.CurrentWorld = 1;
+        string report = Play.Run("call Gui/ButtonEvents GotoMenuClick");
+        Assert.Contains("WorldPreview/Title: World 2", report);
+        Assert.False(Play.Shown("WorldChange/WorldPreview/Locked"));
+    }
+
+    [Fact]
     public void RunningOutOfShotsShowsLose()
     {
         Play.Open("LevelScene");
