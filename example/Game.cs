@@ -72,9 +72,10 @@ public static class Game
                 for (int i = int.Parse(arg); i > 0; i--) Engine.Frame();
                 break;
             case "show":
+                GameObject[] shown = arg == null ? Engine.Roots.ToArray() : new[] { Find(arg) };
+                if (shown.Contains(null)) return "no object " + arg;
                 StringBuilder list = new StringBuilder();
-                foreach (GameObject go in arg == null ? Engine.Roots.ToArray() : new[] { Find(arg) })
-                    if (go != null) Show(go.transform, Path(go.transform), list);
+                foreach (GameObject go in shown) Show(go.transform, Path(go.transform), list);
                 return list.ToString();
             default:
                 return Usage;

@@ -9,11 +9,11 @@ public static class Program
     {
         Console.WriteLine(Game.Usage);
         Game.Start();
-        Console.Write(Game.Report());
+        Console.WriteLine(Game.Report().TrimEnd());
         string line;
         while ((line = Console.ReadLine()) != null)
         {
-            Console.Write(Game.Run(line));
+            Console.WriteLine(Game.Run(line).TrimEnd());
         }
     }
 }

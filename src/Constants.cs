@@ -11,9 +11,9 @@ public static class Constants {
 	// World units a moving tile covers in a frame.
 	public const float CELL_SPEED = 0.1f;
 	public const float ICE_TIME_SEC = 10f;
-	public const int CHECK_TIMESLEEP_MLS = 100;
+	public const float CHECK_TIMESLEEP_MLS = 100f;
 	// Matches less than this apart count as a combo.
-	public const int COMBO_TIME_MLS = 3000;
+	public const float COMBO_TIME_MLS = 3000f;
 
 	public const int CELL_LEVEL_PRICE = 10;
 	public const int COINS_TO_GEMS = 100;

@@ -135,7 +135,7 @@ namespace UnityEngine
 
         static void Send(GameObject go, string message)
         {
-            if (go == null) return;
+            if (go == null || !go.activeInHierarchy) return;
             foreach (Component c in go.components.ToArray())
                 if (c is MonoBehaviour mb && mb.enabled) Send(c, message);
         }
