@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -33,38 +34,20 @@ public static class GameStatus {
 
 	public static void SetIsHideAds (bool value) { PlayerPrefs.SetInt ("IsHideAds", value ? 1 : 0); }
 
+	public static int GetStars (int world) { return Sum (world, world + 1, info => info.stars); }
+	public static int GetCoins (int world) { return Sum (world, world + 1, info => info.scores); }
+	public static int GetTotalStars () { return Sum (0, Constants.TOTLAL_WORLDS, info => info.stars); }
+	public static int GetTotalCoins () { return Sum (0, Constants.TOTLAL_WORLDS, info => info.scores); }
+
 	/// <summary>
-	/// The saved stars of the world's levels, global ids world * TOTAL_LEVELS + local.
+	/// Adds up the saved results of the levels of worlds first to last - 1; a level's global id is
+	/// world * TOTAL_LEVELS + local.
 	/// </summary>
-	public static int GetStars (int world) {
-		int stars = 0;
-		for (int i = 0; i < Constants.TOTAL_LEVELS; i++) {
-			stars += LevelInfo.LoadLevelStatus (world * Constants.TOTAL_LEVELS + i).stars;
+	private static int Sum (int first, int last, Func<LevelInfo, int> value) {
+		int sum = 0;
+		for (int id = first * Constants.TOTAL_LEVELS; id < last * Constants.TOTAL_LEVELS; id++) {
+			sum += value (LevelInfo.LoadLevelStatus (id));
 		}
-		return stars;
-	}
-
-	public static int GetCoins (int world) {
-		int coins = 0;
-		for (int i = 0; i < Constants.TOTAL_LEVELS; i++) {
-			coins += LevelInfo.LoadLevelStatus (world * Constants.TOTAL_LEVELS + i).scores;
-		}
-		return coins;
-	}
-
-	public static int GetTotalStars () {
-		int stars = 0;
-		for (int world = 0; world < Constants.TOTLAL_WORLDS; world++) {
-			stars += GetStars (world);
-		}
-		return stars;
-	}
-
-	public static int GetTotalCoins () {
-		int coins = 0;
-		for (int world = 0; world < Constants.TOTLAL_WORLDS; world++) {
-			coins += GetCoins (world);
-		}
-		return coins;
+		return sum;
 	}
 }

@@ -116,18 +116,12 @@ public class ButtonEventsTests
     {
         Play.Open("LevelScene");
         GameStatus.SetMixSpell(1);
-        Cell[][] before = World.colectors.Values.Select(Queue).ToArray();
-        int[][] colors = before.Select(q => q.Select(c => c.cellColor).ToArray()).ToArray();
+        Cell[][] queues = World.colectors.Values.Select(Play.Queue).ToArray();
+        int[][] colors = queues.Select(q => q.Select(c => c.cellColor).ToArray()).ToArray();
 
         Play.Run("click Gui/Canvas/btnMix");
         Assert.Equal(0, GameStatus.GetMixSpell());
-        Assert.Contains(before, q => q[0].cellColor != colors[System.Array.IndexOf(before, q)][0]);
-        Assert.All(before, q => Assert.Equal(colors[System.Array.IndexOf(before, q)][1], q[1].cellColor));
-    }
-
-    static Cell[] Queue(Collector launcher)
-    {
-        return Engine.All().Select(go => go.GetComponent<Cell>()).Where(c => c != null && c.collector == launcher)
-            .OrderBy(c => c.transform.position.z).ToArray();
+        Assert.Contains(Enumerable.Range(0, queues.Length), i => queues[i][0].cellColor != colors[i][0]);
+        Assert.All(Enumerable.Range(0, queues.Length), i => Assert.Equal(colors[i][1], queues[i][1].cellColor));
     }
 }

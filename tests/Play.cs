@@ -72,15 +72,22 @@ static class Play
     /// </summary>
     public static Cell Fire(int x, int y, int color, bool settle = true)
     {
-        Collector launcher = World.colectors[new Vector2(x, y)];
-        Cell front = Engine.All().Select(go => go.GetComponent<Cell>()).Where(c => c != null && c.collector == launcher)
-            .OrderBy(c => c.transform.position.z).First();
+        Cell front = Queue(World.colectors[new Vector2(x, y)])[0];
         front.SetColor(color);
         front.isUltimate = false;
         front.bonusType = BonusType.None;
         Engine.Click(front.gameObject);
         if (settle) Game.Settle();
         return front;
+    }
+
+    /// <summary>
+    /// The launcher's tiles, front first (the front one is drawn nearest).
+    /// </summary>
+    public static Cell[] Queue(Collector launcher)
+    {
+        return Engine.All().Select(go => go.GetComponent<Cell>()).Where(c => c != null && c.collector == launcher)
+            .OrderBy(c => c.transform.position.z).ToArray();
     }
 
     public static int Tiles()
