@@ -146,6 +146,8 @@ public static class Game
         Image image = go.GetComponents<Image>().FirstOrDefault();
         Sprite sprite = renderer != null ? renderer.sprite : image != null ? image.sprite : null;
         if (sprite != null) list.Append(" sprite=").Append(sprite.name);
+        Slider slider = go.GetComponents<Slider>().FirstOrDefault();
+        if (slider != null) list.Append(" value=").Append(slider.value.ToString(CultureInfo.InvariantCulture));
         list.AppendLine();
         for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), path + "/" + t.GetChild(i).name, list);
     }

@@ -142,7 +142,7 @@ public static class Scenes
         cell.icePrefab = Prefab("Ice");
         Child(cell.icePrefab.transform, "Shine");
         cell.scorePrefab = Prefab("ScorePopup");
-        Add<PopupScore>(cell.scorePrefab.transform, "PopupScores");
+        Add<PopupScore>(cell.scorePrefab.transform, "PopupScores").GetComponent<Animation>().clip = Clip("PopupScore", "Destroy");
         cell.coinsPrefab = Prefab("Coins");
         cell.coinsPrefab.AddComponent<Coins>();
         cell.explosionPrefab = Explosion();
@@ -177,6 +177,7 @@ public static class Scenes
         Help help = Window<Help>("Help", "btnClose:Close");
         HelpPage page = Add<HelpPage>(help.transform, "Canvas/Window/Page");
         page.pages = new[] { Art("help1"), Art("help2"), Art("help3") };
+        page.GetComponent<UnityEngine.UI.Image>().sprite = page.pages[0];
         Wire(help.transform, "Canvas/Window/btnNext", page, "Next");
         Wire(help.transform, "Canvas/Window/btnBack", page, "Back");
         events.helpPrefab = help.gameObject;
@@ -202,7 +203,8 @@ public static class Scenes
         events.skillsPrefab = skills.gameObject;
 
         Victory victory = Window<Victory>("Victory", "btnNext:Close", "btnRestart:Restart", "btnShare:Share");
-        for (int i = 1; i <= 3; i++) Add<VictoryStar>(victory.transform, "Canvas/Window/Stars/Star" + i);
+        for (int i = 1; i <= 3; i++)
+            Add<VictoryStar>(victory.transform, "Canvas/Window/Stars/Star" + i).GetComponent<Animation>().clip = Clip("Star" + i, "PlaySound", i);
         events.victoryPrefab = victory.gameObject;
     }
 
@@ -250,5 +252,13 @@ public static class Scenes
 
     static Sprite Art(string name) { return new Sprite { name = name }; }
 
-    static AnimationClip Clip(string name) { return new AnimationClip { name = name }; }
+    /// <summary>
+    /// A blank clip; given a method, the clip calls it with the argument when it ends.
+    /// </summary>
+    static AnimationClip Clip(string name, string method = null, int argument = 0)
+    {
+        AnimationClip clip = new AnimationClip { name = name };
+        if (method != null) clip.AddEvent(new AnimationEvent { functionName = method, intParameter = argument });
+        return clip;
+    }
 }

@@ -37,11 +37,12 @@ public static class Constants {
 	public const int HAMMER_LEVEL_PRICE = 150;
 	public const int MIX_LEVEL_PRICE = 200;
 
-	// The Kong fill (coins won in the level) that brings the hand, by price tier.
-	public const int KONG_LVL1_PRICE = 100;
-	public const int KONG_LVL2_PRICE = 200;
-	public const int KONG_LVL3_PRICE = 300;
-	public const int KONG_LVL4_PRICE = 400;
+	// The Kong fill (coins won in the level) that brings the hand, by price tier. It falls with the
+	// tier, so each tier bought brings the hand sooner.
+	public const int KONG_LVL1_PRICE = 400;
+	public const int KONG_LVL2_PRICE = 300;
+	public const int KONG_LVL3_PRICE = 200;
+	public const int KONG_LVL4_PRICE = 100;
 	// Tiles the hand hits, by accuracy tier.
 	public const int KONG_LVL1_ACCURACY = 2;
 	public const int KONG_LVL2_ACCURACY = 3;

@@ -22,6 +22,14 @@ public class ButtonEventsTests
     }
 
     [Fact]
+    public void APressedLockedLevelOpensWithTheCKey()
+    {
+        Play.Open("LevelsScene");
+        Assert.DoesNotContain("LevelStart", Play.Run("click 0 1.1"));
+        Assert.Contains("LevelStart/Canvas/Window/TitleBg/Title: Level 7", Play.Run("key C"));
+    }
+
+    [Fact]
     public void SettingsOfferHelpAndAboutInTheMenuAndAskBeforeLeavingALevel()
     {
         Play.Open("MenuScene");

@@ -76,15 +76,14 @@ public class StatusTests
     {
         Play.Open("MenuScene");
         Play.Run("click Gui/Canvas/btnSettings");
-        Play.Get<Slider>("Settings/Canvas/Window/musicVolumeSlider").value = 0.25f;
-        Play.Get<Slider>("Settings/Canvas/Window/soundVolumeSlider").value = 0.5f;
-        Play.Run("wait 1");
+        Play.Run("call Settings/Canvas/Window/musicVolumeSlider set_value 0.25");
+        Play.Run("call Settings/Canvas/Window/soundVolumeSlider set_value 0.5");
         Assert.Equal(0.25f, AudioAssistant.main.musicVolume);
         Assert.Equal(0.5f, AudioAssistant.main.sfxVolume);
         Assert.Equal(0.25f, PlayerPrefs.GetFloat("MusicVolume"));
 
         Play.Run("click Settings/Canvas/Window/btnOk");
         Play.Run("click Gui/Canvas/btnSettings");
-        Assert.Equal(0.5f, Play.Get<Slider>("Settings/Canvas/Window/soundVolumeSlider").value);
+        Assert.EndsWith("value=0.5\n", Play.Run("show Settings/Canvas/Window/soundVolumeSlider"));
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -12,12 +13,20 @@ public class WorldTests
         Play.Open("LevelScene");
         Play.Board("1....", "..0..", "..0..");
         Play.Fire(-1, 2, 0, false);
+        for (int i = 0; i < 500 && Play.Tiles() > 1; i++)
+        {
+            Engine.Frame();
+            Thread.Sleep(5);
+        }
+        Assert.Equal(3, Game.Report().Split('\n').Count(l => l.EndsWith("PopupScores: +10")));
+
+        // The score popups go when their clip ends.
         Game.Settle();
         string report = Game.Report();
         Assert.Equal(1, Play.Tiles());
         Assert.Contains("ShotsBg/Shots: 1", report);
         Assert.Contains("Informer/CoinsText: 30", report);
-        Assert.Equal(3, report.Split('\n').Count(l => l.EndsWith("PopupScores: +10")));
+        Assert.DoesNotContain("PopupScores", report);
     }
 
     [Fact]
@@ -146,12 +155,11 @@ public class WorldTests
     {
         Play.Open("LevelScene");
         Play.Board(".....", ".....", ".0.1.");
-        GameStatus.SetKongPriceLevel(2);
-        World.kongFill = Constants.KONG_LVL1_PRICE;
+        World.kongFill = Constants.KONG_LVL2_PRICE;
         Play.Run("wait 5");
         Assert.Equal(2, Play.Tiles());
 
-        GameStatus.SetKongPriceLevel(0);
+        GameStatus.SetKongPriceLevel(2);
         Play.Run("wait 5");
         Assert.Equal(0, Play.Tiles());
         Assert.Equal(2 * Constants.CELL_LEVEL_PRICE, World.kongFill);

@@ -1,23 +1,43 @@
 // Stand-in for the Unity engine's built-in components and assets: Animation, Camera, renderers,
 // particles, audio and the 2D box collider. They draw and play nothing; art and clips are named
-// blank placeholders.
+// blank placeholders, and a clip's events run when it ends.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Sprite : Object { }
 
-    public class AnimationClip : Object { }
+    public class AnimationClip : Object
+    {
+        internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
+
+        public void AddEvent(AnimationEvent evt) { events.Add(evt); }
+    }
+
+    /// <summary>
+    /// A method of the clip's object to call, with an int argument.
+    /// </summary>
+    public class AnimationEvent
+    {
+        public string functionName;
+        public int intParameter;
+    }
 
     public class AudioClip : Object { }
 
     /// <summary>
-    /// Plays nothing: isPlaying stays true for a fixed number of frames after Play.
+    /// Plays nothing: isPlaying stays true for a fixed number of frames after Play. The clip plays
+    /// when its object appears (playAutomatically), and its events run once it has ended.
     /// </summary>
     public class Animation : Behaviour
     {
         const int PlayFrames = 5;
         int playedAt = int.MinValue / 2;
+        bool eventsDue;
+
+        public AnimationClip clip;
+        public bool playAutomatically = true;
 
         public bool isPlaying { get { return Time.frameCount - playedAt < PlayFrames; } }
 
@@ -26,12 +46,24 @@ namespace UnityEngine
         public bool Play()
         {
             playedAt = Time.frameCount;
+            eventsDue = clip != null;
             return true;
         }
 
         public bool Play(string animation) { return Play(); }
 
-        public void Stop() { playedAt = int.MinValue / 2; }
+        public void Stop()
+        {
+            playedAt = int.MinValue / 2;
+            eventsDue = false;
+        }
+
+        internal void RunEndedEvents()
+        {
+            if (!eventsDue || isPlaying) return;
+            eventsDue = false;
+            foreach (AnimationEvent e in clip.events) Engine.Send(gameObject, e.functionName, e.intParameter);
+        }
     }
 
     public class Camera : Behaviour

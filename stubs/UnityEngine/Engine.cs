@@ -16,6 +16,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<float, Object>> delayed = new List<KeyValuePair<float, Object>>();
         static string sceneToLoad;
         static bool loading;
+        static GameObject pointer;
 
         /// <summary>
         /// Set when something in the scene moved, appeared, went away or changed its text.
@@ -125,6 +126,7 @@ namespace UnityEngine
         {
             c.awoken = true;
             Send(c, "Awake");
+            if (c is Animation a && a.playAutomatically && a.clip != null) a.Play();
         }
 
         static void Send(Component c, string message)
@@ -138,6 +140,20 @@ namespace UnityEngine
             if (go == null || !go.activeInHierarchy) return;
             foreach (Component c in go.components.ToArray())
                 if (c is MonoBehaviour mb && mb.enabled) Send(c, message);
+        }
+
+        /// <summary>
+        /// An animation event: the named method, with no argument or the int one, on the object's
+        /// scripts.
+        /// </summary>
+        internal static void Send(GameObject go, string method, int argument)
+        {
+            foreach (Component c in go.components.ToArray())
+            {
+                MethodInfo m = Array.Find(c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic),
+                    x => x.Name == method && x.GetParameters().Length <= 1);
+                if (m != null && c is MonoBehaviour mb && mb.enabled) m.Invoke(c, m.GetParameters().Length == 0 ? null : new object[] { argument });
+            }
         }
 
         internal static GameObject Instantiate(GameObject original)
@@ -243,10 +259,12 @@ namespace UnityEngine
             if (input != null) input();
 
             List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+            List<Animation> animations = new List<Animation>();
             foreach (GameObject go in All())
                 if (go.activeInHierarchy)
                     foreach (Component c in go.components)
                         if (c is MonoBehaviour mb && mb.awoken) behaviours.Add(mb);
+                        else if (c is Animation a && a.enabled) animations.Add(a);
             foreach (MonoBehaviour mb in behaviours)
                 if (!mb.started && Live(mb))
                 {
@@ -255,6 +273,8 @@ namespace UnityEngine
                 }
             foreach (MonoBehaviour mb in behaviours)
                 if (mb.started && Live(mb)) Send(mb, "Update");
+            foreach (Animation a in animations)
+                if (!a.destroyed) a.RunEndedEvents();
             if (late != null) late();
 
             Object[] due = toDestroy.ToArray();
@@ -281,21 +301,31 @@ namespace UnityEngine
         static bool Live(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy; }
 
         /// <summary>
-        /// A click: the press on the target (OnMouseEnter, OnMouseDown, button down) in one frame,
-        /// the release in the next (button up, a Button's onClick, then OnMouseExit). A null target
-        /// is a press and release over nothing.
+        /// A click: the press on the target (OnMouseDown, button down) in one frame, the release in
+        /// the next (button up, a Button's onClick). The pointer stays over what it pressed: when a
+        /// click lands on another object, the old one gets OnMouseExit and the new one OnMouseEnter.
+        /// A null target is a press and release over nothing.
         /// </summary>
         public static void Click(GameObject target)
         {
             Input.down = Input.held = true;
-            Frame(() => { Send(target, "OnMouseEnter"); Send(target, "OnMouseDown"); });
+            Frame(() =>
+            {
+                if (target != pointer)
+                {
+                    Send(pointer, "OnMouseExit");
+                    Send(target, "OnMouseEnter");
+                    pointer = target;
+                }
+                Send(target, "OnMouseDown");
+            });
             Input.held = false;
             Input.up = true;
             Frame(() =>
             {
                 Button button = target != null && target.activeInHierarchy ? target.components.Find(c => c is Button) as Button : null;
                 if (button != null && button.interactable) button.onClick.Invoke();
-            }, () => Send(target, "OnMouseExit"));
+            });
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's UI (UnityEngine.UI), events (UnityEngine.Events) and scene
 // manager (UnityEngine.SceneManagement).
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -34,9 +35,18 @@ namespace UnityEngine.UI
 
     public class Slider : Behaviour
     {
-        public float value;
+        float current;
         public float minValue;
         public float maxValue = 1f;
+
+        /// <summary>
+        /// Kept between minValue and maxValue, as in the engine.
+        /// </summary>
+        public float value
+        {
+            get { return current; }
+            set { current = Math.Max(minValue, Math.Min(maxValue, value)); }
+        }
     }
 }
 
