@@ -523,7 +523,7 @@ public class Cell : MonoBehaviour {
 				}
 			}
 
-			if (this.name == "cells_stone" && !anim.isPlaying) {
+			if (isStoun && !anim.isPlaying) {
 				int rand = GameUtils.GetRandom (0, 200);
 
 				if (rand == 50) {

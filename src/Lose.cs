@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 public class Lose : MonoBehaviour
 {
@@ -9,7 +10,8 @@ public class Lose : MonoBehaviour
 
     void Update()
     {
-        if (Input.touchCount > 0 || Input.GetMouseButtonDown(0))
+        // A press on the window's own buttons is left to their clicks.
+        if ((Input.touchCount > 0 || Input.GetMouseButtonDown(0)) && !EventSystem.current.IsPointerOverGameObject())
         {
             Close();
         }

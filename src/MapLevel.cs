@@ -77,5 +77,11 @@ public class MapLevel : MonoBehaviour {
                 GameObject.Find("Gui").transform.FindChild("ButtonEvents").GetComponent<ButtonEvents>().LevelStartClick(id);
             }
         }
+
+        // A release off the tile ends the press.
+        if (!isFocused && Input.GetMouseButtonUp(0))
+        {
+            thisF = false;
+        }
     }
 }

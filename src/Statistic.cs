@@ -21,6 +21,7 @@ public class Statistic : MonoBehaviour {
         // value of 0 until it changes.
         transform.FindChild("StarText").GetComponent<Text>().text = GameStatus.GetStars(MapLevels.CurrentWorld).ToString();
         transform.FindChild("CoinsText").GetComponent<Text>().text = GameStatus.GetCoins(MapLevels.CurrentWorld).ToString();
+        transform.FindChild("GemsText").GetComponent<Text>().text = GameStatus.GetGems().ToString();
     }
 	
 	// Update is called once per frame

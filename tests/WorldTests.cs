@@ -148,6 +148,10 @@ public class WorldTests
         Play.Fire(2, -1, 1);
         Assert.NotNull(Game.Find("Lose"));
         Assert.False(World.IsWin);
+
+        // The window's Restart button plays the level again, rather than the press closing it.
+        Assert.StartsWith("== LevelScene", Play.Run("click Lose/Canvas/Window/btnRestart"));
+        Assert.Null(Game.Find("Lose"));
     }
 
     [Fact]

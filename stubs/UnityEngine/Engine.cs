@@ -298,6 +298,11 @@ namespace UnityEngine
             return changed;
         }
 
+        internal static bool PointerOverUI()
+        {
+            return pointer != null && pointer.activeInHierarchy && pointer.components.Exists(c => c.GetType().Namespace == "UnityEngine.UI");
+        }
+
         static bool Live(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy; }
 
         /// <summary>

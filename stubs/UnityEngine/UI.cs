@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's UI (UnityEngine.UI), events (UnityEngine.Events) and scene
-// manager (UnityEngine.SceneManagement).
+// Stand-in for the Unity engine's UI (UnityEngine.UI), its event system (UnityEngine.EventSystems),
+// events (UnityEngine.Events) and scene manager (UnityEngine.SceneManagement).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -47,6 +47,19 @@ namespace UnityEngine.UI
             get { return current; }
             set { current = Math.Max(minValue, Math.Min(maxValue, value)); }
         }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    public class EventSystem
+    {
+        public static EventSystem current { get; } = new EventSystem();
+
+        /// <summary>
+        /// True while the pointer is over an active object that holds a UI component.
+        /// </summary>
+        public bool IsPointerOverGameObject() { return Engine.PointerOverUI(); }
     }
 }
 
