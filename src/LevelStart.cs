@@ -18,7 +18,7 @@ public class LevelStart : MonoBehaviour
     {
         id = _id;
 
-        UnityEngine.UI.Text t = transform.FindChild("Canvas").FindChild("Window").FindChild("TitleBg").FindChild("Title").GetComponent(typeof(UnityEngine.UI.Text)) as UnityEngine.UI.Text;
+        UnityEngine.UI.Text t = transform.FindChild("Canvas").FindChild("Window").FindChild("TitleBg").FindChild("Title").GetComponent<UnityEngine.UI.Text>();
 
         t.text = "Level " + (id + 1);
 

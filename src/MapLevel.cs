@@ -22,7 +22,7 @@ public class MapLevel : MonoBehaviour {
     {
         anim.Play("Spawn");
 
-        TextMesh tm = transform.FindChild("levelId").GetComponent(typeof(TextMesh)) as TextMesh;
+        TextMesh tm = transform.FindChild("levelId").GetComponent<TextMesh>();
         tm.text = (id + 1).ToString();
 
         transform.FindChild("bgLocked").gameObject.SetActive(!isEnabled);

@@ -87,7 +87,7 @@ public class MapLevels : MonoBehaviour {
 
             for (int i = startIndex; i < stopIndex; i++)
             {
-                GameObject obj = (GameObject)Instantiate(levelPrefab);
+                GameObject obj = Instantiate(levelPrefab);
                 MapLevel ms = obj.GetComponent<MapLevel>();
                 LevelInfo status = LevelInfo.LoadLevelStatus(i + levelsIdOffset);
                 // For the first level of a world this reads the last level of the previous world,

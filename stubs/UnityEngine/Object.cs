@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's object model (UnityEngine.Object, Component, Behaviour,
 // MonoBehaviour): only the members the game's scripts call. Nothing is rendered.
-using System;
 
 namespace UnityEngine
 {
@@ -57,8 +56,6 @@ namespace UnityEngine
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
     }
 
     public class Behaviour : Component
