@@ -29,7 +29,7 @@ public class Achivement : MonoBehaviour
         if (PlayerPrefs.HasKey(GetKey(achivementType)))
         {
             isCompleted = true;
-            bonusWait = PlayerPrefs.GetInt(GetKey(achivementType)) == 1 ? true : false;
+            bonusWait = PlayerPrefs.GetInt(GetKey(achivementType)) == 1;
         }
     }
 

@@ -17,7 +17,7 @@ public class HelpPage : MonoBehaviour
         {
             if (tmpPage != page)
             {
-                if (page >= 0 & page < pages.Length)
+                if (page >= 0 && page < pages.Length)
                 {
                     transform.GetComponent<UnityEngine.UI.Image>().sprite = pages[page];
                     tmpPage = page;

@@ -101,7 +101,7 @@ public class MapLevels : MonoBehaviour {
 
                     // A level is playable if it is the very first level overall, already has
                     // stars, or its predecessor has stars.
-                    ms.isEnabled = (i + levelsIdOffset == 0 || status.stars > 0 || prevStatus.stars > 0) ? true : false;
+                    ms.isEnabled = i + levelsIdOffset == 0 || status.stars > 0 || prevStatus.stars > 0;
                     ms.UpdateStatus();
                 }
 
