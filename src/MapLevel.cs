@@ -11,7 +11,7 @@ public class MapLevel : MonoBehaviour {
 
     private Animation anim;
     private bool isFocused;
-    private bool thisF = false;
+    private bool pressed = false;
 
 	// Use this for initialization
 	void Awake () {
@@ -65,15 +65,15 @@ public class MapLevel : MonoBehaviour {
         // starts the level.
         if (isFocused && Input.GetMouseButtonDown(0))
         {
-            thisF = true;
+            pressed = true;
         }
 
-        if (isFocused && thisF)
+        if (isFocused && pressed)
         {
             // The C key starts the level even when it is locked.
             if ((isEnabled && Input.GetMouseButtonUp(0)) || Input.GetKeyDown(KeyCode.C))
             {
-                thisF = false;
+                pressed = false;
                 GameObject.Find("Gui").transform.FindChild("ButtonEvents").GetComponent<ButtonEvents>().LevelStartClick(id);
             }
         }
@@ -81,7 +81,7 @@ public class MapLevel : MonoBehaviour {
         // A release off the tile ends the press.
         if (!isFocused && Input.GetMouseButtonUp(0))
         {
-            thisF = false;
+            pressed = false;
         }
     }
 }

@@ -125,12 +125,12 @@ public class MapLevels : MonoBehaviour {
         AudioAssistant.Shot("SwapFailed");
         CurrentPage++;
 
-        var status = Constants.TOTAL_LEVELS * (CurrentWorld + 1) - 1;
+        var lastLevelId = Constants.TOTAL_LEVELS * (CurrentWorld + 1) - 1;
         // Moving past the last page goes to the next world only when that world's final level has
         // stars. Otherwise the clamp in ShowPage keeps the last page.
         if (CurrentPage >= pages && CurrentWorld < Constants.TOTLAL_WORLDS - 1)
         {
-            if ((status < 0 || LevelInfo.LoadLevelStatus(status).stars != 0))
+            if (lastLevelId < 0 || LevelInfo.LoadLevelStatus(lastLevelId).stars != 0)
             {
                 CurrentPage = 0;
                 CurrentWorld++;

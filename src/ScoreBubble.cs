@@ -3,17 +3,17 @@ using UnityEngine;
 public class ScoreBubble : MonoBehaviour {
 
     public UnityEngine.UI.Text text;
-    private Animation animationc;
+    private Animation anim;
 
 	// Use this for initialization
 	void Awake () {
-        animationc = GetComponent<Animation>();
+        anim = GetComponent<Animation>();
 	}
 	
 	// Update is called once per frame
 	void Update () {
         // The bubble lives exactly as long as its animation; an Animation component is required.
-        if (!animationc.isPlaying)
+        if (!anim.isPlaying)
         {
             Destroy(gameObject);
         }

@@ -7,12 +7,12 @@ using UnityEngine.UI;
 public class Victory : MonoBehaviour {
 	
 	int _coins,
-		_tmpGems,
+		_countedCoins,
 		_gems;
 
 	GameObject statistic;
 
-	int g;
+	int shownGems;
 
 	int step = 1;
 
@@ -51,13 +51,13 @@ public class Victory : MonoBehaviour {
 		if (_gems > 0 && _coins > 0) {
 			
 			_coins -= step;
-			_tmpGems += step;
+			_countedCoins += step;
 			
 			statistic.transform.FindChild ("CoinsText").GetComponent<Text> ().text = "" + _coins;
 			
-			if (g < _tmpGems / Constants.COINS_TO_GEMS) {
+			if (shownGems < _countedCoins / Constants.COINS_TO_GEMS) {
 				
-				g = _tmpGems / Constants.COINS_TO_GEMS;
+				shownGems = _countedCoins / Constants.COINS_TO_GEMS;
 				
 				statistic.transform.FindChild ("GemsIco").GetComponent<Animation> ()
 					.Play ();
@@ -65,7 +65,7 @@ public class Victory : MonoBehaviour {
 				AudioAssistant.Shot ("CreateCrossBomb");
 			}
 			
-			statistic.transform.FindChild("GemsText").GetComponent<Text>().text = string.Format("x{0}", g);
+			statistic.transform.FindChild("GemsText").GetComponent<Text>().text = string.Format("x{0}", shownGems);
 		}
 	}
 

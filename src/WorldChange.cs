@@ -64,24 +64,24 @@ public class WorldChange : MonoBehaviour {
                     oldpos = Input.mousePosition;
                 }
 
-                var temp = oldpos.x - Input.mousePosition.x;
+                var drag = oldpos.x - Input.mousePosition.x;
 
                 // A drag of more than 50 pixels disables the preview button so that releasing the
                 // swipe does not press it; 150 pixels switches the world.
-                if (temp > 50 || temp < -50)
+                if (drag > 50 || drag < -50)
                 {
                     transform.FindChild("WorldPreview").FindChild("Preview").GetComponent<Button>().interactable = false;
                 }
 
                 // Dragging left, so that the start is further right than the current point, moves
                 // to the next world.
-                if (temp > 150)
+                if (drag > 150)
                 {
                     RightClick();
                     oldpos = Input.mousePosition;
                     changed = true;
                 }
-                else if (temp < -150)
+                else if (drag < -150)
                 {
                     LeftClick();
                     oldpos = Input.mousePosition;
