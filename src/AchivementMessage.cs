@@ -2,11 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class AchivementMessage : MonoBehaviour {
-    public AchivementMessage()
-    {
-        
-    }
-
     // Use this for initialization
     void Start () {
 	

@@ -401,8 +401,7 @@ public class Cell : MonoBehaviour {
 
 	void OnMouseDown() {
 		if (collector != null) {
-			Collector cl = collector.GetComponent<Collector> ();
-			cl.Fire ();
+			collector.Fire ();
 		} else {
 			anim.Play (FadeIn.name);
 
@@ -449,7 +448,7 @@ public class Cell : MonoBehaviour {
 							if(c.isStoun || c.isBossPlace) {
 								Destroy();
 							} else {
-								World.area [(int)tempLocation.x, (int)tempLocation.y].GetComponent<Cell>().Level--;
+								c.Level--;
 							}
 						}
 

@@ -168,7 +168,7 @@ public class Skills : MonoBehaviour {
 	/// </summary>
 	public void Close ()
 	{
-		Destroy (gameObject.transform.gameObject);
+		Destroy (gameObject);
 		AudioAssistant.Shot ("UIButton");
 	}
 

@@ -20,7 +20,7 @@ public class Spells : MonoBehaviour {
 	/// </summary>
 	public void Close ()
 	{
-		Destroy (gameObject.transform.gameObject);
+		Destroy (gameObject);
 		AudioAssistant.Shot ("UIButton");
 	}
 }

@@ -26,13 +26,11 @@ public class Statistic : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		string s;
 		if (tmpStars != GameStatus.GetStars(MapLevels.CurrentWorld))
         {
             tmpStars = GameStatus.GetStars(MapLevels.CurrentWorld);
 
-            s = tmpStars.ToString();
-            transform.FindChild("StarText").GetComponent<Text>().text = s;
+            transform.FindChild("StarText").GetComponent<Text>().text = tmpStars.ToString();
         }
 
         if (tmpCoins != GameStatus.GetCoins(MapLevels.CurrentWorld))
@@ -46,8 +44,7 @@ public class Statistic : MonoBehaviour {
         {
             tmpGems = GameStatus.GetGems();
 
-            s = tmpGems.ToString();
-            transform.FindChild("GemsText").GetComponent<Text>().text = s;
+            transform.FindChild("GemsText").GetComponent<Text>().text = tmpGems.ToString();
         }
 	}
 }
